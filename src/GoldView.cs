@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class GoldView : AbstractView {
+
+	protected override void onStart () {
+		base.onStart();
+		gameModel.CrystalBinding += onChangeGold;
+	}
+	
+	private void onChangeGold(int v) {
+		updateText("lblGold", "" + v);
+	}
+	
+	protected override void onDestroy() {
+		base.onDestroy();
+		gameModel.CrystalBinding -= onChangeGold;
+	}
+}

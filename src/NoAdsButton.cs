@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class NoAdsButton : MonoBehaviour {
+
+	void Start () {
+		gameObject.SetActive(!PrefsManager.isNoAds());
+	}
+	
+	private void OnEnable() {
+		gameObject.SetActive(!PrefsManager.isNoAds());
+	}
+	
+	void Update () {
+	
+	}
+}
