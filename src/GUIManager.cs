@@ -18,6 +18,12 @@ public class GUIManager : AbstractView {
 		}
 	}
 
+	// btnPlay: the main view goes and the round starts.
+	private void play() {
+		mainView.gameObject.SetActive(false);
+		world.gameObject.SetActive(true);
+	}
+
 	public void showBuyCrystals() {
 		buyCrystalsView.GetComponent<BuyCrystalsView>().show();
 	}

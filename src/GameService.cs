@@ -14,11 +14,11 @@ public class GameService {
 	public static void reportScoreAchieve() {
 		int best = GameModel.GetInstance().bestScore;
 		foreach (int score in new int[] {ItemStatic.SCORE_FOR_CHAR1, ItemStatic.SCORE_FOR_CHAR2}) {
-			Social.ReportProgress(ACHIEVEMENT_SCORE + score, Mathf.Clamp(100f * best / score, 0, 100), null);
+			Social.ReportProgress(ACHIEVEMENT_SCORE + score, System.Math.Min(100.0, 100.0 * best / score), null);
 		}
 	}
 
 	public static void reportCharAchieve(int count) {
-		Social.ReportProgress(ACHIEVEMENT_CHARS, 100f * count / ItemStatic.charCount(), null);
+		Social.ReportProgress(ACHIEVEMENT_CHARS, 100.0 * count / ItemStatic.charCount(), null);
 	}
 }

@@ -1,6 +1,9 @@
 using UnityEngine;
+using System.Reflection;
 
 // The start: registers the game's scene with the player, loads it and hands over the commands.
+// Building the scene makes the objects that the scripts find by name, by type or through their
+// fields; the art is a sprite name and nothing more.
 public class GameStart {
 
 	public static void Main(string[] args) {
@@ -14,5 +17,161 @@ public class GameStart {
 	}
 
 	private static void buildScene() {
+		node("Main Camera", null, 0, 0, -10).AddComponent<Camera>();
+		GameAudio audio = node("GameAudio", null).AddComponent<GameAudio>();
+		foreach (FieldInfo field in typeof(GameAudio).GetFields()) {
+			field.SetValue(audio, new AudioClip { name = field.Name });
+		}
+		node("AnalyticManager", null).AddComponent<AnalyticManager>();
+		node("PrefabsManager", null).AddComponent<PrefabsManager>().blocks = new Transform[] { wayBlock() };
+
+		sprite("background", null, "bg1").AddComponent<BackgroundView>();
+		for (int i = 1; i <= 3; i++) {
+			sprite("cloud" + i, null, "cloud1", i - 2, i).AddComponent<CloudView>().init();
+		}
+
+		GameObject gui = node("GUIManager", null);
+		GUIManager manager = gui.AddComponent<GUIManager>();
+		manager.mainView = mainView(gui).transform;
+		manager.finalView = finalView(gui).transform;
+		manager.world = world(gui).transform;
+	}
+
+	private static GameObject node(string name, Transform parent, float x = 0, float y = 0, float z = 0) {
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent;
+		go.transform.localPosition = new Vector3(x, y, z);
+		return go;
+	}
+
+	private static GameObject sprite(string name, Transform parent, string spriteName, float x = 0, float y = 0) {
+		GameObject go = node(name, parent, x, y);
+		go.AddComponent<tk2dSprite>().SetSprite(spriteName);
+		return go;
+	}
+
+	private static GameObject label(string name, Transform parent, string text, float x = 0, float y = 0) {
+		GameObject go = node(name, parent, x, y);
+		go.AddComponent<tk2dTextMesh>().text = text;
+		return go;
+	}
+
+	// A label with its number in the child "count".
+	private static GameObject counter(string name, Transform parent, string text, float x, float y) {
+		GameObject go = label(name, parent, text, x, y);
+		label("count", go.transform, "0");
+		return go;
+	}
+
+	private static GameObject hidden(GameObject go) {
+		go.SetActive(false);
+		return go;
+	}
+
+	// A tk2d button: its item sends the message to the target, its graphic is the child ButtonGraphic.
+	private static GameObject button(string name, Transform parent, GameObject target, string method, float x = 0, float y = 0) {
+		GameObject go = node(name, parent, x, y);
+		go.AddComponent<BoxCollider>();
+		tk2dUIItem item = go.AddComponent<tk2dUIItem>();
+		item.sendMessageTarget = target;
+		item.SendMessageOnClickMethodName = method;
+		go.AddComponent<ButtonClick>();
+		node("ButtonGraphic", go.transform).AddComponent<tk2dSlicedSprite>().SetSprite(name);
+		return go;
+	}
+
+	private static Transform wayBlock() {
+		GameObject way = sprite("way", null, "way");
+		WayBlock block = way.AddComponent<WayBlock>();
+		block.gateTop = sprite("gateTop", way.transform, "sphere_top0001").transform;
+		block.gateBottom = sprite("gateBottom", way.transform, "sphere_bottom0001").transform;
+		block.best1 = sprite("best1", way.transform, "best1").transform;
+		block.best2 = sprite("best2", way.transform, "best2").transform;
+		block.crystal = sprite("crystal", way.transform, "crystal0001").transform;
+		block.line = sprite("line", way.transform, "wayline").transform;
+		block.lblCrystals = label("lblCrystals", way.transform, "").transform;
+		return Player.Prefab(way).transform;
+	}
+
+	private static GameObject mainView(GameObject gui) {
+		GameObject go = node("mainView", gui.transform);
+		MainView view = go.AddComponent<MainView>();
+		view.bg = sprite("bg", go.transform, "mainbg").transform;
+		counter("lblBest", view.bg, "BEST", -4, 1);
+		counter("lblScore", view.bg, "SCORE", -4, 0.5f);
+		view.btnPlay = button("btnPlay", go.transform, gui, "play", 0, -2).transform;
+		sprite("title", go.transform, "title", 0, 3).AddComponent<AnimatedTitle>();
+		GameObject ball = node("ball", go.transform, 0, 0.5f);
+		ball.AddComponent<BallAnimation>();
+		sprite("ball", ball.transform, "player0001");
+		sprite("shadow", ball.transform, "shadow0001");
+		return go;
+	}
+
+	// The character with its three shapes and their small copies that fly in on its reveal.
+	private static GameObject character(string name, Transform parent) {
+		GameObject go = node(name, parent);
+		go.AddComponent<CharacterView>();
+		sprite("body", go.transform, "groot0001");
+		string[] shapes = { "sphere", "pyramid", "cube" };
+		for (int i = 0; i < shapes.Length; i++) {
+			sprite(shapes[i], go.transform, "player0001", i - 1, -1.5f);
+			sprite(shapes[i] + "1", go.transform, "player0001");
+		}
+		return go;
+	}
+
+	private static GameObject finalView(GameObject gui) {
+		GameObject go = hidden(node("finalView", gui.transform));
+		FinalView view = go.AddComponent<FinalView>();
+		view.frame = node("frame", go.transform).transform;
+		sprite("bg", view.frame, "frame0001");
+		sprite("char", view.frame, "groot0001");
+		sprite("ball", view.frame, "player0001");
+		counter("lblScore", view.frame, "SCORE", 0, -1);
+		button("btnScreenshot", view.frame, go, "tapScreenshot").GetComponent<BoxCollider>().size = new Vector3(4, 5, 1);
+		view.crown = hidden(sprite("crown", go.transform, "crown", 0, 3)).transform;
+		view.gift = hidden(sprite("gift", go.transform, "gifthint", 1.5f, -1)).transform;
+		counter("lblBest", go.transform, "BEST", -4, 2.5f);
+		label("lblCrystal", go.transform, "0").AddComponent<BoxCollider>();
+		button("btnHome", go.transform, gui, "restart", 6, -2);
+		button("btnRate", go.transform, null, null, -6, -2.8f);
+		button("btnShop", go.transform, null, null, 6, -2.8f);
+		button("btnScore", go.transform, null, null, -6, -2);
+
+		BuySkinBehaviour buySkin = go.AddComponent<BuySkinBehaviour>();
+		buySkin.btnVideo = button("btnVideo", go.transform, null, null, 1, -4).transform;
+		buySkin.btnVideo.gameObject.AddComponent<JumpAnimation>();
+		buySkin.btnVideo.gameObject.AddComponent<VideoButton>();
+		label("lblAmount", buySkin.btnVideo.FindChild("ButtonGraphic"), "+20");
+		buySkin.btnRestart = button("btnRestart", go.transform, gui, "restart", -1, -4).transform;
+		buySkin.btnRestartBig = button("btnRestartBig", go.transform, gui, "restart", 0, -4).transform;
+		buySkin.btnNewchar = button("btnNewchar", go.transform, go, "openNewChar", 1, -4).transform;
+		buySkin.charView = hidden(character("charView", go.transform)).transform;
+		buySkin.charView.position = new Vector3(-10, 0, 0);
+		label("lblName", buySkin.charView, "", 0, 2).AddComponent<LocalizedLabel>();
+		buySkin.particles = hidden(node("particles", go.transform)).AddComponent<ParticleSystem>();
+		return go;
+	}
+
+	private static GameObject world(GameObject gui) {
+		GameObject go = hidden(node("world", null));
+		WorldBehaviour world = go.AddComponent<WorldBehaviour>();
+		go.AddComponent<ShakeAnimation>();
+		world.guiObj = gui.transform;
+		GameObject gameContainer = node("gameContainer", go.transform);
+		node("blockContainer", gameContainer.transform);
+		GameObject hero = sprite("hero", gameContainer.transform, "player0001");
+		HeroBehaviour heroBehaviour = hero.AddComponent<HeroBehaviour>();
+		heroBehaviour.shadow = sprite("shadow", hero.transform, "shadow0001").transform;
+		heroBehaviour.flag = sprite("flag", hero.transform, "flag").transform;
+		world.ballShadow = sprite("ballShadow", go.transform, "shadow0001").transform;
+		label("score", go.transform, "0");
+		GameObject tutorial = node("tutorial", go.transform);
+		TutorialControl control = tutorial.AddComponent<TutorialControl>();
+		control.lblTap = hidden(label("lblTap", tutorial.transform, "TAP TO CHANGE THE SHAPE", 0, -3)).transform;
+		control.btnDone = hidden(button("btnDone", tutorial.transform, tutorial, "hideTutorial", 0, -4)).transform;
+		world.tutorial = tutorial.transform;
+		return go;
 	}
 }

@@ -110,6 +110,8 @@ public static class LeanTween
 	public static LTDescr scale(GameObject go, Vector3 to, float time) { Transform t = go.transform; return add(go, time, to, () => t.localScale, v => t.localScale = v); }
 	public static LTDescr delayedCall(float delay, Action callback) { return add(null, delay, Vector3.zero, null, null).setOnComplete(callback); }
 
+	public static void reset() { tweens.Clear(); }
+
 	public static void cancel(GameObject go) { tweens.RemoveAll(d => ReferenceEquals(d.target, go)); }
 
 	// One frame of every tween; those of destroyed objects are dropped.

@@ -37,7 +37,6 @@ namespace UnityEngine
 				for (Type t = c.GetType(); t != typeof(Object); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						if (f.GetValue(c) is Object o && map.TryGetValue(o, out Object mapped)) f.SetValue(c, mapped);
-			copy.prefab = false;
 			Player.roots.Add(copy);
 			copy.activate();
 			return map[original];
@@ -153,7 +152,7 @@ namespace UnityEngine
 
 		internal GameObject copy(Dictionary<Object, Object> map)
 		{
-			GameObject g = new GameObject(name, false) { _active = _active, prefab = true };
+			GameObject g = new GameObject(name, false) { _active = _active };
 			map[this] = g;
 			map[transform] = g.transform;
 			g.transform.localPosition = transform.localPosition;

@@ -64,7 +64,17 @@ namespace UnityEngine
 			return true;
 		}
 
-		public static void Load(string scene) { loading = scene; endOfFrame(); }
+		// Starts the player at the scene: whatever an earlier start left is gone.
+		public static void Load(string scene)
+		{
+			foreach (GameObject g in roots.ToList()) kill(g);
+			later.Clear();
+			coroutines.Clear();
+			destroyQueue.Clear();
+			LeanTween.reset();
+			loading = scene;
+			endOfFrame();
+		}
 
 		static IEnumerable<Behaviour> live() { return all().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Behaviour>()).Where(b => b.enabled && !b.destroyed).ToList(); }
 
@@ -165,6 +175,7 @@ namespace UnityEngine
 			{
 				if (!g.activeSelf) return;
 				string line = new string(' ', depth * 2) + g.name;
+				line += " @" + g.transform.position;
 				foreach (Renderer r in g.GetComponents<Renderer>()) line += " " + r.show() + (r.enabled ? "" : " (hidden)");
 				Console.WriteLine(line);
 				foreach (Transform c in g.transform.children) print(c.gameObject, depth + 1);
