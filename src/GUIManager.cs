@@ -7,6 +7,8 @@ public class GUIManager : AbstractView {
 	public Transform world;
 	public Transform no_crystals_popup;
 	public Transform buyCrystalsView;
+	public Transform shopView;
+	public Transform creditsView;
 
 	private static GUIManager instance = null;
 	public static GUIManager Instance {
@@ -18,10 +20,32 @@ public class GUIManager : AbstractView {
 		}
 	}
 
+	// The sound choices of an earlier game.
+	protected override void onStart() {
+		base.onStart();
+		if (PrefsManager.getSound() == 0) SoundManager.setMuteSound(0);
+		if (PrefsManager.getMusic() == 0) SoundManager.setMuteMusic(0);
+	}
+
 	// btnPlay: the main view goes and the round starts.
 	private void play() {
 		mainView.gameObject.SetActive(false);
 		world.gameObject.SetActive(true);
+	}
+
+	private void showShop() {
+		shopView.gameObject.SetActive(true);
+	}
+
+	private void showCredits() {
+		creditsView.GetComponent<CreditsView>().show();
+	}
+
+	// btnSound: its OnOffButton has turned; effects and music follow it.
+	private void clickSound() {
+		int on = FindObjectOfType<OnOffButton>().State == OnOffButton.ON ? 1 : 0;
+		SoundManager.setMuteSound(on);
+		SoundManager.setMuteMusic(on);
 	}
 
 	public void showBuyCrystals() {
@@ -33,7 +57,6 @@ public class GUIManager : AbstractView {
 		gameModel.Score = 0;
 		gameModel.crystalsInRound = 0;
 		gameModel.newBest = false;
-		gameModel.Pause = false;
 		ScreenManager.loadScene(ScreenManager.GAME);
 	}
 

@@ -35,6 +35,10 @@ public class GameStart {
 		manager.mainView = mainView(gui).transform;
 		manager.finalView = finalView(gui).transform;
 		manager.world = world(gui).transform;
+		manager.shopView = shopView(gui).transform;
+		manager.creditsView = creditsView(gui).transform;
+		manager.no_crystals_popup = noCrystalsView(gui).transform;
+		manager.buyCrystalsView = buyCrystalsView(gui).transform;
 	}
 
 	private static GameObject node(string name, Transform parent, float x = 0, float y = 0, float z = 0) {
@@ -68,12 +72,12 @@ public class GameStart {
 		return go;
 	}
 
-	// A tk2d button: its item sends the message to the target, its graphic is the child ButtonGraphic.
+	// A tk2d button: its item sends the message to the target (itself when none), its graphic is the child ButtonGraphic.
 	private static GameObject button(string name, Transform parent, GameObject target, string method, float x = 0, float y = 0) {
 		GameObject go = node(name, parent, x, y);
 		go.AddComponent<BoxCollider>();
 		tk2dUIItem item = go.AddComponent<tk2dUIItem>();
-		item.sendMessageTarget = target;
+		item.sendMessageTarget = target ?? go;
 		item.SendMessageOnClickMethodName = method;
 		go.AddComponent<ButtonClick>();
 		node("ButtonGraphic", go.transform).AddComponent<tk2dSlicedSprite>().SetSprite(name);
@@ -105,6 +109,22 @@ public class GameStart {
 		ball.AddComponent<BallAnimation>();
 		sprite("ball", ball.transform, "player0001");
 		sprite("shadow", ball.transform, "shadow0001");
+
+		GameObject crystalBar = node("crystalBar", go.transform);
+		crystalBar.AddComponent<BoxCollider>();
+		crystalBar.AddComponent<CrystalBar>();
+		label("lblCount", crystalBar.transform, "0");
+		GameObject settings = button("btnSettings", go.transform, null, "clickSettings", 2.3f, -4);
+		SettingButton setting = settings.AddComponent<SettingButton>();
+		setting.btnSound = hidden(button("btnSound", settings.transform, gui, "clickSound")).transform;
+		OnOffButton onOff = setting.btnSound.gameObject.AddComponent<OnOffButton>();
+		onOff.onSprite = "sound_on";
+		onOff.offSprite = "sound_off";
+		SoundButton sound = setting.btnSound.gameObject.AddComponent<SoundButton>();
+		sound.isSound = true;
+		sound.isMusic = true;
+		setting.btnCredits = hidden(button("btnCredits", settings.transform, gui, "showCredits")).transform;
+		setting.btnRestore = hidden(button("btnRestore", settings.transform, null, null)).transform;
 		return go;
 	}
 
@@ -118,6 +138,72 @@ public class GameStart {
 			sprite(shapes[i], go.transform, "player0001", i - 1, -1.5f);
 			sprite(shapes[i] + "1", go.transform, "player0001");
 		}
+		return go;
+	}
+
+	// A label that shows the sprite named by its key in Chinese.
+	private static T localized<T>(string name, Transform parent, float x, float y) where T : LocalizedLabel, new() {
+		GameObject go = label(name, parent, "", x, y);
+		T localizedLabel = go.AddComponent<T>();
+		localizedLabel.chineseText = hidden(sprite("chineseText", go.transform, "")).transform;
+		return localizedLabel;
+	}
+
+	private static GameObject shopView(GameObject gui) {
+		GameObject go = hidden(node("shopView", gui.transform));
+		ShopView view = go.AddComponent<ShopView>();
+		go.AddComponent<SwipeBehaviour>();
+		go.AddComponent<BoxCollider2D>().size = new Vector2(6, 10);
+		node("content", go.transform);
+		sprite("tiles", sprite("bg", go.transform, "shopbg").transform, "tiles").AddComponent<AnimatedBg>();
+		view.character = Player.Prefab(character("character", null)).transform;
+		localized<LocalizedLabel>("lblName", go.transform, 0, 2.5f);
+		view.lblSelect = label("lblSelect", go.transform, "SELECTED", 0, -2.5f).transform;
+		view.btnSelect = button("btnSelect", go.transform, go, "buy", 0, -2.5f).transform;
+		view.lblCost = button("lblCost", go.transform, go, "buy", 0, -2.5f).transform;
+		label("lblCost", view.lblCost, "");
+		view.btnFollow = button("btnFollow", go.transform, go, "buy", 0, -2.5f).transform;
+		view.btnBuy = button("btnBuyReal", go.transform, null, null, 0, -2.5f).transform;
+		label("Text", view.btnBuy.FindChild("ButtonGraphic"), "");
+		view.btnLeft = button("btnLeft", go.transform, go, "moveLeft", -2.5f, 0).transform;
+		view.btnRight = button("btnRight", go.transform, go, "moveRight", 2.5f, 0).transform;
+		view.lblDescription = label("lblDescription", go.transform, "IN-APP CHARACTER", 0, -1.8f).transform;
+		LocalizedReplacedLabel description = localized<LocalizedReplacedLabel>("lblDescription2", go.transform, 0, -1.8f);
+		description.chineseReplacedText = hidden(label("chineseReplacedText", description.transform, "")).transform;
+		view.lblDescription2 = description.transform;
+		button("btnBack", go.transform, go, "close", -2.3f, 4.2f);
+		GameObject money = node("moneyBar", go.transform, 2, 4.2f);
+		money.AddComponent<MoneyBar>().textField = label("lblCount", money.transform, "0").transform;
+		return go;
+	}
+
+	private static GameObject creditsView(GameObject gui) {
+		GameObject go = hidden(node("creditsView", gui.transform));
+		go.AddComponent<CreditsView>();
+		button("btnBack", go.transform, go, "hide", -2.3f, 4.2f);
+		button("btnTutorial", go.transform, go, "resetTutorial", 0, 1);
+		button("btnRestore", go.transform, go, "restorePurchase", 0, 0);
+		button("btnTwitter", go.transform, go, "openTwitter", -1, -1);
+		button("btnFacebook", go.transform, go, "openFacebook", 1, -1);
+		return go;
+	}
+
+	private static GameObject noCrystalsView(GameObject gui) {
+		GameObject go = hidden(node("noCrystalsView", gui.transform));
+		go.AddComponent<NoCrystalsView>();
+		label("lblMessage", go.transform, "NOT ENOUGH CRYSTALS", 0, 1);
+		button("btnBuy", go.transform, go, "clickBuy", 0, -1);
+		button("btnClose", go.transform, go, "hide", 2, 2);
+		return go;
+	}
+
+	private static GameObject buyCrystalsView(GameObject gui) {
+		GameObject go = hidden(node("buyCrystalsView", gui.transform));
+		go.AddComponent<BuyCrystalsView>();
+		GameObject gold = node("gold", go.transform, 0, 2);
+		gold.AddComponent<GoldView>();
+		label("lblGold", gold.transform, "0");
+		button("btnClose", go.transform, go, "hide", 2, 3);
 		return go;
 	}
 
@@ -136,7 +222,7 @@ public class GameStart {
 		label("lblCrystal", go.transform, "0").AddComponent<BoxCollider>();
 		button("btnHome", go.transform, gui, "restart", 6, -2);
 		button("btnRate", go.transform, null, null, -6, -2.8f);
-		button("btnShop", go.transform, null, null, 6, -2.8f);
+		button("btnShop", go.transform, gui, "showShop", 6, -2.8f);
 		button("btnScore", go.transform, null, null, -6, -2);
 
 		BuySkinBehaviour buySkin = go.AddComponent<BuySkinBehaviour>();
@@ -149,7 +235,7 @@ public class GameStart {
 		buySkin.btnNewchar = button("btnNewchar", go.transform, go, "openNewChar", 1, -4).transform;
 		buySkin.charView = hidden(character("charView", go.transform)).transform;
 		buySkin.charView.position = new Vector3(-10, 0, 0);
-		label("lblName", buySkin.charView, "", 0, 2).AddComponent<LocalizedLabel>();
+		localized<LocalizedLabel>("lblName", buySkin.charView, 0, 2);
 		buySkin.particles = hidden(node("particles", go.transform)).AddComponent<ParticleSystem>();
 		return go;
 	}

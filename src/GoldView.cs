@@ -5,6 +5,7 @@ public class GoldView : AbstractView {
 	protected override void onStart () {
 		base.onStart();
 		gameModel.CrystalBinding += onChangeGold;
+		onChangeGold(gameModel.Crystals);
 	}
 	
 	private void onChangeGold(int v) {

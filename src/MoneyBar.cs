@@ -7,6 +7,7 @@ public class MoneyBar : AbstractView {
 	protected override void onStart() {
 		base.onStart ();
 		gameModel.CrystalBinding += new GameModel.CrystalBindingDelegate (onChangeCrystal);
+		onChangeCrystal (gameModel.Crystals);
 	}
 
 	private void onChangeCrystal(int v) {

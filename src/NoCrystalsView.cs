@@ -17,7 +17,7 @@ public class NoCrystalsView : AbstractView {
 	private void disableView() {
 		SpriteUtil.enableUI(true);
 		gameObject.SetActive(false);
-		FindObjectOfType<SwipeBehaviour>().enabled = false;
+		FindObjectOfType<SwipeBehaviour>().enabled = true;
 	}
 	
 	private void clickBuy() {

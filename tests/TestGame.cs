@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -15,6 +16,7 @@ public abstract class TestGame
 	protected TestGame()
 	{
 		Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "game-tests"));
+		CultureInfo.CurrentUICulture = new CultureInfo("en-US");
 		PlayerPrefs.DeleteAll();
 		newModel();
 	}
@@ -27,9 +29,11 @@ public abstract class TestGame
 		Player.Frame();
 	}
 
+	// A click, and the frame after it in which what it showed starts.
 	protected static void click(string name)
 	{
 		Player.Command("click " + name);
+		Player.Frame();
 	}
 
 	// Runs frames until the condition holds, for at most the seconds given.
@@ -37,6 +41,14 @@ public abstract class TestGame
 	{
 		for (int i = 0; i < seconds * 60 && !condition(); i++) Player.Frame();
 		Assert.True(condition());
+	}
+
+	// A round lost at its first gate: the ball turns to a pyramid before the sphere gate.
+	protected static void loseRound()
+	{
+		click("btnPlay");
+		for (int i = 0; i < 60 && HeroBehaviour.Instance.shape == 1; i++) Player.Command("tap");
+		until(() => find("finalView").gameObject.activeSelf);
 	}
 
 	protected static Transform find(string path)
@@ -49,9 +61,12 @@ public abstract class TestGame
 		return t.GetComponent<tk2dTextMesh>().text;
 	}
 
-	// As a new start of the program: the model is made again from what was saved.
+	// As a new start of the program: the model is made again from what was saved, the counters start afresh.
 	protected static void newModel()
 	{
 		typeof(GameModel).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		typeof(HeyzapManager).GetField("interstitialAdsCount", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
+		typeof(HeyzapManager).GetField("videoRewardCount", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
+		typeof(BuySkinBehaviour).GetField("VideoButtonCount", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
 	}
 }

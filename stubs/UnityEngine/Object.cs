@@ -145,6 +145,7 @@ namespace UnityEngine
 
 		public void SendMessage(string method, object arg = null)
 		{
+			if (!activeInHierarchy) return;
 			bool received = false;
 			foreach (MonoBehaviour b in GetComponents<MonoBehaviour>()) received |= Player.call(b, method, arg);
 			if (!received) Debug.Log("SendMessage " + method + " has no receiver!");

@@ -19,6 +19,7 @@ namespace UnityEngine
 		static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		internal static string loading;
 		internal static bool building;
+		static Action input;
 		public static int frame;
 
 		public static void Register(string scene, Action build) { scenes[scene] = build; }
@@ -59,8 +60,9 @@ namespace UnityEngine
 			}
 			MethodInfo method = found.FirstOrDefault(m => m.GetParameters().Length == (arg == null ? 0 : 1)) ?? found.FirstOrDefault();
 			if (method == null) return false;
+			// As in the engine, an exception is logged and the game goes on.
 			try { method.Invoke(target, method.GetParameters().Length == 0 ? null : new[] { arg }); }
-			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+			catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
 			return true;
 		}
 
@@ -84,6 +86,8 @@ namespace UnityEngine
 			List<Action> now = later; later = new List<Action>();
 			foreach (Action a in now) a();
 			foreach (Behaviour b in live()) if (!b.started) { b.started = true; call(b, "Start"); }
+			input?.Invoke();
+			input = null;
 			foreach (Behaviour b in live()) if (b.started && b.enabled && b.gameObject.activeInHierarchy) call(b, "FixedUpdate");
 			foreach (Behaviour b in live()) if (b.started && b.enabled && b.gameObject.activeInHierarchy) call(b, "Update");
 			LeanTween.update();
@@ -151,9 +155,12 @@ namespace UnityEngine
 					Input.release(); Frame();
 					break;
 				case "click":
-					tk2dUIItem item = w.Length > 1 ? find(w[1]) : null;
-					if (item == null) Console.WriteLine("No button " + (w.Length > 1 ? w[1] : "") + " to click");
-					else { item.Click(); Frame(); }
+					input = () => {
+						tk2dUIItem item = w.Length > 1 ? find(w[1]) : null;
+						if (item == null) Console.WriteLine("No button " + (w.Length > 1 ? w[1] : "") + " to click");
+						else item.Click();
+					};
+					Frame();
 					break;
 				case "screen": screen(); break;
 				default: Console.WriteLine("Unknown command: " + w[0] + " (wait S, tap, click NAME, swipe DX, screen, quit)"); break;

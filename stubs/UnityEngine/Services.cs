@@ -125,7 +125,7 @@ namespace UnityEngine
 	public static class Social
 	{
 		public static void ReportScore(long score, string board, Action<bool> callback) { Console.WriteLine("Leaderboard " + board + ": score " + score); callback?.Invoke(true); }
-		public static void ReportProgress(string achievement, double progress, Action<bool> callback) { Console.WriteLine("Achievement " + achievement + ": " + progress + "%"); callback?.Invoke(true); }
+		public static void ReportProgress(string achievement, double progress, Action<bool> callback) { Console.WriteLine("Achievement " + achievement + ": " + progress.ToString("0.#", CultureInfo.InvariantCulture) + "%"); callback?.Invoke(true); }
 		public static void ShowLeaderboardUI() { Console.WriteLine("Leaderboard shown"); }
 	}
 }
