@@ -1,4 +1,5 @@
 using UnityEngine;
+using VoxelBusters.NativePlugins;
 
 public class GUIManager : AbstractView {
 
@@ -9,6 +10,9 @@ public class GUIManager : AbstractView {
 	public Transform buyCrystalsView;
 	public Transform shopView;
 	public Transform creditsView;
+
+	public const string STORE_URL = "https://play.google.com/store/apps/details?id=com.examplestudio.trio";
+	private MyShareSheet shareSheet;
 
 	private static GUIManager instance = null;
 	public static GUIManager Instance {
@@ -25,6 +29,12 @@ public class GUIManager : AbstractView {
 		base.onStart();
 		if (PrefsManager.getSound() == 0) SoundManager.setMuteSound(0);
 		if (PrefsManager.getMusic() == 0) SoundManager.setMuteMusic(0);
+		LeanTween.addListener(GameEvents.CREATE_SCRENSHOT, showShareSheet);
+	}
+
+	protected override void onDestroy() {
+		base.onDestroy();
+		LeanTween.removeListener(GameEvents.CREATE_SCRENSHOT, showShareSheet);
 	}
 
 	// btnPlay: the main view goes and the round starts.
@@ -46,6 +56,37 @@ public class GUIManager : AbstractView {
 		int on = FindObjectOfType<OnOffButton>().State == OnOffButton.ON ? 1 : 0;
 		SoundManager.setMuteSound(on);
 		SoundManager.setMuteMusic(on);
+	}
+
+	private void showReward() {
+		gameModel.heyzapManager.showReward();
+	}
+
+	private void buyNoads() {
+		gameModel.billing.buyNoads();
+	}
+
+	private void restorePurchase() {
+		gameModel.billing.RestoreCompletedTransactions();
+	}
+
+	private void showLeaderboard() {
+		GameService.showLeaderboard();
+	}
+
+	private void rate() {
+		Application.OpenURL(STORE_URL);
+	}
+
+	// btnShare: the framed picture is taken, and shared once it is encoded.
+	private void share() {
+		shareSheet = new MyShareSheet();
+		shareSheet.setSize(finalView.GetComponent<FinalView>().getScreenshotSize());
+		GetComponent<ScreenCapture>().createScreenShot(shareSheet);
+	}
+
+	private void showShareSheet(LTEvent e) {
+		NPBinding.Sharing.ShowView(shareSheet, null);
 	}
 
 	public void showBuyCrystals() {

@@ -10,6 +10,10 @@ public class GameService {
 		Social.ReportScore(score, LEADERBOARD, null);
 	}
 
+	public static void showLeaderboard() {
+		Social.ShowLeaderboardUI();
+	}
+
 	// Progress towards each score that unlocks a character.
 	public static void reportScoreAchieve() {
 		int best = GameModel.GetInstance().bestScore;

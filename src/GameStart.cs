@@ -32,6 +32,7 @@ public class GameStart {
 
 		GameObject gui = node("GUIManager", null);
 		GUIManager manager = gui.AddComponent<GUIManager>();
+		gui.AddComponent<ScreenCapture>();
 		manager.mainView = mainView(gui).transform;
 		manager.finalView = finalView(gui).transform;
 		manager.world = world(gui).transform;
@@ -124,7 +125,16 @@ public class GameStart {
 		sound.isSound = true;
 		sound.isMusic = true;
 		setting.btnCredits = hidden(button("btnCredits", settings.transform, gui, "showCredits")).transform;
-		setting.btnRestore = hidden(button("btnRestore", settings.transform, null, null)).transform;
+		setting.btnRestore = hidden(button("btnRestore", settings.transform, gui, "restorePurchase")).transform;
+		button("btnNoAds", go.transform, gui, "buyNoads", -2.3f, -4).AddComponent<NoAdsButton>();
+
+		GameObject giftButton = button("btnGift", go.transform, null, "claimGift", 0, -3.5f);
+		GiftButton gift = giftButton.AddComponent<GiftButton>();
+		gift.reward = hidden(label("reward", giftButton.transform, "")).transform;
+		gift.crystal = hidden(sprite("crystal", giftButton.transform, "crystal0001")).transform;
+		gift.enot = sprite("enot", giftButton.transform, "enot").transform;
+		label("lblTimer", giftButton.transform, "");
+		giftButton.transform.FindChild("ButtonGraphic").gameObject.AddComponent<JumpAnimation>().enabled = false;
 		return go;
 	}
 
@@ -163,7 +173,7 @@ public class GameStart {
 		view.lblCost = button("lblCost", go.transform, go, "buy", 0, -2.5f).transform;
 		label("lblCost", view.lblCost, "");
 		view.btnFollow = button("btnFollow", go.transform, go, "buy", 0, -2.5f).transform;
-		view.btnBuy = button("btnBuyReal", go.transform, null, null, 0, -2.5f).transform;
+		view.btnBuy = button("btnBuyReal", go.transform, go, "buy", 0, -2.5f).transform;
 		label("Text", view.btnBuy.FindChild("ButtonGraphic"), "");
 		view.btnLeft = button("btnLeft", go.transform, go, "moveLeft", -2.5f, 0).transform;
 		view.btnRight = button("btnRight", go.transform, go, "moveRight", 2.5f, 0).transform;
@@ -221,12 +231,13 @@ public class GameStart {
 		counter("lblBest", go.transform, "BEST", -4, 2.5f);
 		label("lblCrystal", go.transform, "0").AddComponent<BoxCollider>();
 		button("btnHome", go.transform, gui, "restart", 6, -2);
-		button("btnRate", go.transform, null, null, -6, -2.8f);
+		button("btnRate", go.transform, gui, "rate", -6, -2.8f);
 		button("btnShop", go.transform, gui, "showShop", 6, -2.8f);
-		button("btnScore", go.transform, null, null, -6, -2);
+		button("btnScore", go.transform, gui, "showLeaderboard", -6, -2);
+		button("btnShare", go.transform, gui, "share", 1.9f, -0.8f);
 
 		BuySkinBehaviour buySkin = go.AddComponent<BuySkinBehaviour>();
-		buySkin.btnVideo = button("btnVideo", go.transform, null, null, 1, -4).transform;
+		buySkin.btnVideo = button("btnVideo", go.transform, gui, "showReward", 1, -4).transform;
 		buySkin.btnVideo.gameObject.AddComponent<JumpAnimation>();
 		buySkin.btnVideo.gameObject.AddComponent<VideoButton>();
 		label("lblAmount", buySkin.btnVideo.FindChild("ButtonGraphic"), "+20");

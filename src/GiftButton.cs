@@ -72,7 +72,7 @@ public class GiftButton : AbstractBehaviour {
 	private void updateLabel() {
 		TimeSpan newTime = giftInterval - (DateTime.Now - startTime);
 		
-		if(newTime.Seconds < 0) {
+		if(newTime.TotalSeconds < 0) {
 			lblTimer.text = string.Empty;
 			GetComponent<tk2dUIItem>().enabled = true;
 			timer = -1;

@@ -6,17 +6,12 @@ public class ShopTests : TestGame
 {
 	static Transform shop { get { return find("shopView"); } }
 
-	static void openShop()
+	public static void openShop()
 	{
 		PrefsManager.finishTutorial();
 		start();
 		loseRound();
 		click("btnShop");
-	}
-
-	static bool active(string path)
-	{
-		return find(path).gameObject.activeSelf;
 	}
 
 	[Fact]
@@ -120,7 +115,6 @@ public class ShopTests : TestGame
 		PrefsManager.finishTutorial();
 		start();
 		loseRound();
-		Player.Frame();
 		Assert.True(active("finalView/btnNewchar"));
 		click("btnNewchar");
 		Assert.True(active("finalView/charView"));
@@ -131,7 +125,6 @@ public class ShopTests : TestGame
 
 		click("btnRestart");
 		loseRound();
-		Player.Frame();
 		Assert.False(active("finalView/btnNewchar"));
 		Assert.True(active("finalView/btnRestartBig"));
 	}

@@ -43,12 +43,28 @@ public abstract class TestGame
 		Assert.True(condition());
 	}
 
-	// A round lost at its first gate: the ball turns to a pyramid before the sphere gate.
+	// A round lost at its first gate: the ball turns to a pyramid before the sphere gate; the final view starts.
 	protected static void loseRound()
 	{
 		click("btnPlay");
 		for (int i = 0; i < 60 && HeroBehaviour.Instance.shape == 1; i++) Player.Command("tap");
 		until(() => find("finalView").gameObject.activeSelf);
+		Player.Frame();
+	}
+
+	// What the game prints while the action runs.
+	protected static string printed(Action action)
+	{
+		StringWriter writer = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(writer);
+		try { action(); } finally { Console.SetOut(console); }
+		return writer.ToString();
+	}
+
+	protected static bool active(string path)
+	{
+		return find(path).gameObject.activeSelf;
 	}
 
 	protected static Transform find(string path)
