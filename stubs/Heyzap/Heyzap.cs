@@ -11,49 +11,43 @@ namespace Heyzap {
 		}
 	}
 
-	public static class HZInterstitialAd {
-		public delegate void AdDisplayListener(string adState, string adTag);
-		private static AdDisplayListener listener;
-		private static bool available;
+	// One kind of ad: available after a fetch, used up by a show, which the listener hears of on
+	// the next frame; the network then preloads the next one.
+	internal class Ad {
+		internal bool available;
+		internal System.Action<string, string> listener;
 
-		public static void Fetch() { available = true; }
-		public static bool IsAvailable() { return available; }
-		public static bool isAvailable() { return available; }
-		public static void SetDisplayListener(AdDisplayListener _listener) { listener = _listener; }
-		public static void setDisplayListener(AdDisplayListener _listener) { listener = _listener; }
-
-		public static void show() {
+		internal void show(string what, params string[] states) {
 			if (!available) return;
 			available = false;
-			Debug.Log("Interstitial ad shown");
+			Debug.Log(what);
 			Player.Later(() => {
-				listener?.Invoke("show", "default");
-				listener?.Invoke("hide", "default");
-				Fetch(); // the network preloads the next ad
+				foreach (string state in states) listener?.Invoke(state, "default");
+				available = true;
 			});
 		}
 	}
 
+	public static class HZInterstitialAd {
+		public delegate void AdDisplayListener(string adState, string adTag);
+		private static readonly Ad ad = new Ad();
+
+		public static void Fetch() { ad.available = true; }
+		public static bool IsAvailable() { return ad.available; }
+		public static bool isAvailable() { return ad.available; }
+		public static void SetDisplayListener(AdDisplayListener _listener) { ad.listener = (s, t) => _listener(s, t); }
+		public static void show() { ad.show("Interstitial ad shown", "show", "hide"); }
+	}
+
 	public static class HZIncentivizedAd {
 		public delegate void AdDisplayListener(string adState, string adTag);
-		private static AdDisplayListener listener;
-		private static bool available;
+		private static readonly Ad ad = new Ad();
 
-		public static void Fetch() { available = true; }
-		public static bool IsAvailable() { return available; }
-		public static bool isAvailable() { return available; }
-		public static void SetDisplayListener(AdDisplayListener _listener) { listener = _listener; }
-		public static void setDisplayListener(AdDisplayListener _listener) { listener = _listener; }
-
-		public static void show() {
-			if (!available) return;
-			available = false;
-			Debug.Log("Rewarded video shown");
-			Player.Later(() => {
-				listener?.Invoke("incentivized_result_complete", "default");
-				Fetch(); // the network preloads the next ad
-			});
-		}
+		public static void Fetch() { ad.available = true; }
+		public static bool IsAvailable() { return ad.available; }
+		public static bool isAvailable() { return ad.available; }
+		public static void setDisplayListener(AdDisplayListener _listener) { ad.listener = (s, t) => _listener(s, t); }
+		public static void show() { ad.show("Rewarded video shown", "incentivized_result_complete"); }
 	}
 
 	public class HZBannerShowOptions {

@@ -20,7 +20,6 @@ namespace UnityEngine
 		internal static string loading;
 		internal static bool building;
 		static Action input;
-		public static int frame;
 
 		public static void Register(string scene, Action build) { scenes[scene] = build; }
 
@@ -82,7 +81,6 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
-			frame++;
 			List<Action> now = later; later = new List<Action>();
 			foreach (Action a in now) a();
 			foreach (Behaviour b in live()) if (!b.started) { b.started = true; call(b, "Start"); }
@@ -96,8 +94,7 @@ namespace UnityEngine
 			endOfFrame();
 		}
 
-		public static void Frames(int n) { for (int i = 0; i < n; i++) Frame(); }
-		public static void Wait(float seconds) { Frames((int)Math.Round(seconds / Time.deltaTime)); }
+		public static void Wait(float seconds) { for (int i = 0; i < Math.Round(seconds / Time.deltaTime); i++) Frame(); }
 
 		static void endOfFrame()
 		{

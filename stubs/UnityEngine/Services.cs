@@ -98,7 +98,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { prefs[key] = value.ToString(CultureInfo.InvariantCulture); }
 		public static string GetString(string key, string value = "") { return prefs.TryGetValue(key, out string s) ? s : value; }
 		public static void SetString(string key, string value) { prefs[key] = value; }
-		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
 		public static void DeleteAll() { values = new Dictionary<string, string>(); }
 
 		public static void Save()
