@@ -111,12 +111,14 @@ namespace UnityEngine
 		internal void activate()
 		{
 			if (!activeInHierarchy || Player.building) return;
-			foreach (Behaviour b in components.OfType<Behaviour>().ToList())
-			{
-				if (!b.awoken) { b.awoken = true; Player.call(b, "Awake"); }
-				if (b.enabled && !b.destroyed && activeInHierarchy) Player.call(b, "OnEnable");
-			}
+			foreach (Behaviour b in components.OfType<Behaviour>().ToList()) wake(b);
 			foreach (Transform c in transform.children.ToList()) c.gameObject.activate();
+		}
+
+		void wake(Behaviour b)
+		{
+			if (!b.awoken) { b.awoken = true; Player.call(b, "Awake"); }
+			if (b.enabled && !b.destroyed && activeInHierarchy) Player.call(b, "OnEnable");
 		}
 
 		internal void changed(bool on)
@@ -131,12 +133,7 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component, new()
 		{
 			T c = add(new T());
-			if (c is Behaviour b && activeInHierarchy && !Player.building)
-			{
-				b.awoken = true;
-				Player.call(b, "Awake");
-				if (b.enabled && !b.destroyed) Player.call(b, "OnEnable");
-			}
+			if (c is Behaviour b && activeInHierarchy && !Player.building) wake(b);
 			return c;
 		}
 

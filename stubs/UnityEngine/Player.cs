@@ -30,7 +30,6 @@ namespace UnityEngine
 		public static GameObject Prefab(GameObject go)
 		{
 			go.prefab = true;
-			if (go.transform.parent != null) go.transform.parent = null;
 			roots.Remove(go);
 			return go;
 		}
