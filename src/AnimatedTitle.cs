@@ -9,6 +9,7 @@ public class AnimatedTitle : AbstractBehaviour {
 	protected override void onStart() {
 		base.onStart();
 		ignoreTimeScale = true;
+		LeanTween.cancel(gameObject);
 		animate(delay);
 	}
 	

@@ -20,7 +20,7 @@ public class ArrayUtil
 		int size = list.Count;
 		while(size > 1) {
 			size--;
-			int ind = UnityEngine.Random.Range(0, list.Count);
+			int ind = UnityEngine.Random.Range(0, size + 1);
 			T tmp = list[ind];
 			list[ind] = list[size];
 			list[size] = tmp;

@@ -10,7 +10,7 @@ public class ButtonClick : MonoBehaviour {
 		SoundManager.PlaySound(SoundManager.GameAudio.click);
 	}
 	
-	private void Destroy() {
+	private void OnDestroy() {
 		gameObject.GetComponent<tk2dUIItem>().OnClick -= click;
 	}
 }

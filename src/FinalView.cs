@@ -62,7 +62,7 @@ public class FinalView : AbstractView
 
 		//screen
 		updateImageForTransform (frame, "char", "groot00" + (gameModel.skin + 1).ToString ().PadLeft (2, "0" [0]));
-        updateImageForTransform(frame, "ball", "player0" + (Random.Range (1, 3) + gameModel.skin * 3).ToString().PadLeft(3, "0" [0]));
+        updateImageForTransform(frame, "ball", "player0" + (Random.Range (1, 4) + gameModel.skin * 3).ToString().PadLeft(3, "0" [0]));
 		updateTextForTransform (frame.FindChild ("lblScore"), "count", " " + gameModel.Score + "!");
 		updateImageForTransform (frame, "bg", "frame000" + Random.Range (1, 3));
 		frame.gameObject.SetActive (true);

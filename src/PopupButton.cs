@@ -9,7 +9,7 @@ public bool showOnRestart = true;
 	protected override void onEnable() {
 		base.onEnable ();
 		scale = transform.localScale.x;
-		if(showOnRestart && !showed){
+		if(!showed){
 			showed = true;
 			SpriteUtil.setScaleXY (transform, 0f, 0f);
 			LeanTween.scale(gameObject, new Vector3(scale, scale, 1f), 0.5f).setEase (LeanTweenType.easeOutBack).setDelay (delay);
@@ -18,6 +18,6 @@ public bool showOnRestart = true;
 	}
 	protected override void onDisable(){
 		base.onDisable ();
-		if(!showOnRestart)showed = false;
+		if(showOnRestart)showed = false;
 	}
 }

@@ -179,7 +179,7 @@ public class ShopView : AbstractView {
 				gameModel.boughtchars [skin] = 1;
 				AnalyticManager.Instance.logEvent ("shop", "buy_character", "skin" + skin);
 				SoundManager.PlaySound (SoundManager.GameAudio.buy);
-				content.FindChild ("char" + Pos).GetComponent <CharacterView> ().visible (0f);
+				content.FindChild ("char" + ItemStatic.getPos (skin)).GetComponent <CharacterView> ().visible (0f);
 
 				PrefsManager.saveGame ();
 				updateButtons ();

@@ -11,7 +11,7 @@ public class VideoButton : MonoBehaviour {
 		gameObject.SetActive (false);
 	}
 
-	void Destroy() {
+	void OnDestroy() {
 		gameObject.GetComponent<tk2dUIItem> ().OnClick -= click;
 	}
 }
