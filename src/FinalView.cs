@@ -61,8 +61,8 @@ public class FinalView : AbstractView
 		LeanTween.moveLocalX(transform.FindChild("btnScore").gameObject, -1.8f, d).setEase(LeanTweenType.easeOutBack).setDelay(d0 - 0.2f);
 
 		//screen
-		updateImageForTransform (frame, "char", "groot00" + (gameModel.skin + 1).ToString ().PadLeft (2, "0" [0]));
-        updateImageForTransform(frame, "ball", "player0" + (Random.Range (1, 4) + gameModel.skin * 3).ToString().PadLeft(3, "0" [0]));
+		updateImageForTransform (frame, "char", "groot00" + (gameModel.skin + 1).ToString ().PadLeft (2, '0'));
+        updateImageForTransform(frame, "ball", "player0" + (Random.Range (1, 4) + gameModel.skin * 3).ToString().PadLeft(3, '0'));
 		updateTextForTransform (frame.FindChild ("lblScore"), "count", " " + gameModel.Score + "!");
 		updateImageForTransform (frame, "bg", "frame000" + Random.Range (1, 3));
 		frame.gameObject.SetActive (true);

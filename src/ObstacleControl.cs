@@ -129,7 +129,7 @@ public class ObstacleControl  {
 					tutorialBlock = block;
 				}else{
 					block.collectGate();
-					tutorial.GetComponent<TutorialControl>().showShowDone();
+					tutorial.showShowDone();
 				}
 			}
 		} 
@@ -145,7 +145,7 @@ public class ObstacleControl  {
 				if(isTutorial && acc == 0f){
 					if( ItemStatic.TYPES[hero.shape - 1] == getNearestBlock().gatetype ){
 						acc = ACC;
-						tutorial.GetComponent<TutorialControl>().showShowDone();
+						tutorial.showShowDone();
 						if(tutorialBlock != null){
 							tutorialBlock.collectGate();
 						}

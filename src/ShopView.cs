@@ -27,7 +27,7 @@ public class ShopView : AbstractView {
 		float chscale = 0.75f;
 		content = transform.FindChild ("content");
 		for(int i=0; i<ItemStatic.charCount (); i++) {
-			Transform ch = Instantiate (character) as Transform;
+			Transform ch = Instantiate (character);
 			ch.parent = content;
 			SpriteUtil.setScaleXY (ch, chscale, chscale);
 			ch.GetComponent<CharacterView>().init(ItemStatic.getID(i));

@@ -25,7 +25,7 @@ public class SpriteUtil
 		tk2dUIItem[] items = GameObject.FindObjectsOfType<tk2dUIItem>();
 		foreach(tk2dUIItem item in items){
 			if(item.gameObject.transform.FindChild("ButtonGraphic") != null)
-				((Renderer)item.gameObject.transform.FindChild("ButtonGraphic").GetComponent<Renderer>()).enabled = flag;
+				item.gameObject.transform.FindChild("ButtonGraphic").GetComponent<Renderer>().enabled = flag;
 		}
 	}
 
@@ -82,11 +82,11 @@ public class SpriteUtil
 	}
 
 	public static void updateImage(Transform _t, string newvalue){
-		tk2dBaseSprite sp =(tk2dBaseSprite) _t.GetComponent<tk2dBaseSprite>();
+		tk2dBaseSprite sp = _t.GetComponent<tk2dBaseSprite>();
 		sp.SetSprite(newvalue);
 	}
 	public static void updateText(Transform trans, string newvalue){
-		tk2dTextMesh sp =(tk2dTextMesh) trans.GetComponent<tk2dTextMesh>();
+		tk2dTextMesh sp = trans.GetComponent<tk2dTextMesh>();
 		sp.text = newvalue;
 	}
 	
@@ -95,7 +95,7 @@ public class SpriteUtil
 	}
 
 	public static void rotate(Transform trans, int _angle){
-		trans.localRotation = Quaternion.Euler(0f, 0f, (float)_angle); 
+		trans.localRotation = Quaternion.Euler(0f, 0f, _angle); 
 	}
 
 }

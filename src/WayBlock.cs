@@ -143,6 +143,6 @@ public class WayBlock : AbstractBlockBehaviour {
 	}
 	
 	public void showLine(float acc) {
-		lineTimer = (int)(2);
+		lineTimer = 2;
 	}
 }

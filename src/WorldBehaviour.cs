@@ -12,7 +12,7 @@ public class WorldBehaviour : AbstractView {
 	public static WorldBehaviour Instance {
 		get {
 			if(instance == null){
-				instance = FindObjectOfType<WorldBehaviour>() as WorldBehaviour;
+				instance = FindObjectOfType<WorldBehaviour>();
 			}
 			return instance;
 		}
