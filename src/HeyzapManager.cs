@@ -22,7 +22,6 @@ public class HeyzapManager {
 	private static int videoRewardCount = 0;
 
 	private static HeyzapManager instance = null;
-	private static int hztest;
 
 	public int REWARD_CRYSTALS = 20;
 

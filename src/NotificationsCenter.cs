@@ -18,7 +18,7 @@ public class NotificationsCenter {
 			}
 	
 	public void send(long _sec) {
-		string id_   =   ScheduleLocalNotification(CreateNotification(_sec,
+		ScheduleLocalNotification(CreateNotification(_sec,
 	                                       eNotificationRepeatInterval.NONE));
 	}
 	
