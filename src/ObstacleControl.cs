@@ -14,7 +14,7 @@ public class ObstacleControl  {
 
 	private float speedX = -0.866f;
 	private float speedY = -0.5f;
-	private float acc 	 = 8f;
+	private float acc 	 = ACC;
 
 
 	public Transform container;
@@ -48,7 +48,7 @@ public class ObstacleControl  {
 		game = GameModel.GetInstance();
 		tutorial = WorldBehaviour.Instance.tutorial.GetComponent<TutorialControl>();
 		
-		float ang = Mathf.Atan2(0.529f , 0.905f);
+		float ang = Mathf.Atan2(AbstractBlockBehaviour.SPACE_Y, AbstractBlockBehaviour.SPACE_X);
 
 		speedX = - Mathf.Cos(ang);
 		speedY = - Mathf.Sin(ang);
@@ -252,7 +252,7 @@ public class ObstacleControl  {
 			}
 		}
 
-		if(game.skin == 8){
+		if(game.skin == (int)CHARACTER.SuperTrio){
 			if(wayY == -2){
 				behav.isCrystal = true;
 				behav.crystalCount = 10;

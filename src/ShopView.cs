@@ -69,7 +69,7 @@ public class ShopView : AbstractView {
 		btnSelect.gameObject.SetActive (false);
 		btnFollow.gameObject.SetActive (false);
 		int n = ItemStatic.getID (Pos);
-		lblDescription.gameObject.SetActive (n == 8);
+		lblDescription.gameObject.SetActive (n == (int)CHARACTER.SuperTrio);
 		if (n == gameModel.skin) {
 			lblSelect.gameObject.SetActive (true);
 			bg.pause = false;
@@ -78,7 +78,7 @@ public class ShopView : AbstractView {
 			if(n == 5) {
 				btnFollow.gameObject.SetActive (true);
 			}
-			else if(n == 8)
+			else if(n == (int)CHARACTER.SuperTrio)
 			{
 				btnBuy.gameObject.SetActive(true);
 				updateButtonText("btnBuyReal", gameModel.billing.getCharacterPrice());
