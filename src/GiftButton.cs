@@ -16,7 +16,7 @@ public class GiftButton : AbstractBehaviour {
 	private DateTime startTime;
 	private TimeSpan giftInterval;
 	
-	private int giftMinutes;
+	private int giftIndex;
 	private Transform button;
 	
 	private int[] GIFT_TIME = new int[]{10, 20, 40, 60, 120, 240, 480, 720, 1440};
@@ -30,7 +30,7 @@ public class GiftButton : AbstractBehaviour {
 		lblTimer = transform.FindChild("lblTimer").GetComponent<tk2dTextMesh>();
 		
 		string timer = PlayerPrefs.GetString(GIFT_TIMER, string.Empty);
-		giftMinutes = PlayerPrefs.GetInt(NEXT_GIFT, 0);
+		giftIndex = PlayerPrefs.GetInt(NEXT_GIFT, 0);
 		
 		if(timer == string.Empty) {
 			startTime = DateTime.Now;
@@ -44,7 +44,7 @@ public class GiftButton : AbstractBehaviour {
 		GetComponent<tk2dUIItem>().enabled = false;
 		ignoreTimeScale = true;
 		
-		giftInterval = new TimeSpan(0, GIFT_TIME[giftMinutes], 0);
+		giftInterval = new TimeSpan(0, GIFT_TIME[giftIndex], 0);
 	
 		updateLabel();
 		
@@ -52,7 +52,7 @@ public class GiftButton : AbstractBehaviour {
 	}
 	
 	private void sendNotification() {
-		gameModel.notifications.send(GIFT_TIME[giftMinutes] * 60);
+		gameModel.notifications.send(GIFT_TIME[giftIndex] * 60);
 	}
 	
 	private void saveTime() {
@@ -90,17 +90,17 @@ public class GiftButton : AbstractBehaviour {
 	}
 	
 	private void claimGift() {
-		AnalyticManager.Instance.logEvent("claim gift", "time", "min" + GIFT_TIME[giftMinutes]);
+		AnalyticManager.Instance.logEvent("claim gift", "time", "min" + GIFT_TIME[giftIndex]);
 		
-		giftMinutes++;
-		if(giftMinutes > GIFT_TIME.Length-1) {
-			giftMinutes = 0;
+		giftIndex++;
+		if(giftIndex > GIFT_TIME.Length-1) {
+			giftIndex = 0;
 		}
 		
-		PlayerPrefs.SetInt(NEXT_GIFT, giftMinutes);
+		PlayerPrefs.SetInt(NEXT_GIFT, giftIndex);
 		
 		
-		giftInterval = new TimeSpan(0, GIFT_TIME[giftMinutes], 2);
+		giftInterval = new TimeSpan(0, GIFT_TIME[giftIndex], 2);
 		sendNotification();
 		
 		startTime = DateTime.Now;

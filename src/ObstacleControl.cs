@@ -129,7 +129,7 @@ public class ObstacleControl  {
 					tutorialBlock = block;
 				}else{
 					block.collectGate();
-					tutorial.showShowDone();
+					tutorial.showDone();
 				}
 			}
 		} 
@@ -145,7 +145,7 @@ public class ObstacleControl  {
 				if(isTutorial && acc == 0f){
 					if( ItemStatic.TYPES[hero.shape - 1] == getNearestBlock().gatetype ){
 						acc = ACC;
-						tutorial.showShowDone();
+						tutorial.showDone();
 						if(tutorialBlock != null){
 							tutorialBlock.collectGate();
 						}

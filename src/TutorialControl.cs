@@ -25,7 +25,7 @@ public class TutorialControl : AbstractView {
 		lblTap.gameObject.SetActive(false);
 	}
 	
-	public void showShowDone() {
+	public void showDone() {
 		if(gateCount++ == 2) {
 			btnDone.gameObject.SetActive(true);
 		}
